@@ -1,3 +1,5 @@
+using Analytics.IBP;
+
 namespace Analytics
 {
     public class PlayerBuildProperties

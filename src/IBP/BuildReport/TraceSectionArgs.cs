@@ -1,0 +1,7 @@
+namespace Analytics.IBP.BuildReport
+{
+    public class TraceSectionArgs
+    {
+        public string analytics { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Analytics.IBP.PlayerDag
+{
+    public class PlayerDagData
+    {
+        public Node[] Nodes { get; set; }
+    }
+}
