@@ -18,7 +18,7 @@ namespace Analytics.IBP
         public virtual bool WasToolConfigured(string name)
         {
             // Configured means at least one graph node has exactly this annotation name.
-            return PlayerDag!.Nodes.Any(n => n.AnnotationName() == name);
+            return PlayerDag.Nodes.Any(n => n.AnnotationName() == name);
         }
 
         /// <summary>
